@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Data.Common;
+using System.Reflection;
 using TalleTo.EnterpriseDev.NorthwindEntities;
 using TalleTo.EnterpriseDev.NorthwindInterfaces;
 
@@ -26,6 +27,7 @@ namespace TalleTo.EnterpriseDev.NorthwindObjects
         {
             ConnectionStringSettings settings = ConfigurationManager.ConnectionStrings["Northwind"];
             DbProviderFactory factory = DbProviderFactories.GetFactory(settings.ProviderName);
+            FieldInfo[] fields = typeof(T).GetFields();
             List<T> rows = new List<T>();
             using (DbConnection connection = factory.CreateConnection())
             using (DbCommand command = connection.CreateCommand())
@@ -45,7 +47,7 @@ namespace TalleTo.EnterpriseDev.NorthwindObjects
                     while (reader.Read())
                     {
                         T row = new T();
-                        foreach (System.Reflection.FieldInfo field in typeof(T).GetFields())
+                        foreach (FieldInfo field in fields)
                         {
                             field.SetValue(row, Convert.ChangeType(reader[field.Name], field.FieldType));
                         }
