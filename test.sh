@@ -40,10 +40,11 @@ check "sign-out answers" 'LogoutResponse' "$(auth Logout '' "$(header $TOKEN)")"
 check "token faults after sign-out" "$UNKNOWN" "$(auth ValidateLoginToken '' "$(header $TOKEN)")"
 
 # Coordinator
-A=$(coordinator Authenticate '<username>u</username><password>p</password>' | result)
-B=$(coordinator Authenticate '<username>u</username><password>p</password>' | result)
+A=$(coordinator Authenticate '<username>admin</username><password>northwind</password>' | result)
+B=$(coordinator Authenticate '<username>admin</username><password>northwind</password>' | result)
 check "coordinator gives a new token each call" '^[0-9a-f-]{36}$' "$([ "$A" != "$B" ] && echo $B)"
-check "catalog holds View Order" '<Name>View Order</Name><MenuText>View Order</MenuText><ToolbarIconUrl />.*<AssemblyUrl>http://localhost/EnterpriseAssembly/TalleTo.EnterpriseDev.NorthwindControls.dll</AssemblyUrl><TypeName>TalleTo.EnterpriseDev.NorthwindControls.ViewOrderControl</TypeName>' "$(coordinator GetFunctionalityCatalog '<token>t</token>')"
+check "catalog holds View Order" '<Name>View Order</Name><MenuText>View Order</MenuText><ToolbarIconUrl />.*<AssemblyUrl>http://localhost/EnterpriseAssembly/TalleTo.EnterpriseDev.NorthwindControls.dll</AssemblyUrl><TypeName>TalleTo.EnterpriseDev.NorthwindControls.ViewOrderControl</TypeName>' "$(coordinator GetFunctionalityCatalog "<token>$A</token>")"
+check "catalog needs a known token" "$UNKNOWN" "$(coordinator GetFunctionalityCatalog '<token>00000000-0000-0000-0000-000000000001</token>')"
 
 # OrderService
 TOKEN=$(signin)

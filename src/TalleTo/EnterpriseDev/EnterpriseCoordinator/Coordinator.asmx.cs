@@ -18,12 +18,13 @@ public class Coordinator : System.Web.Services.WebService
 	[WebMethod]
 	public string Authenticate(string username,string password)
 	{
-		return Guid.NewGuid().ToString();
+		return new AuthenticateService().Authenticate(username, password).ToString();
 	}
 
 	[WebMethod]
 	public AppFunctionality[] GetFunctionalityCatalog(string token)
 	{
+		new AuthenticateService().ValidateLoginToken(new Guid(token), Context.Request.UserHostAddress);
 
 		AppFunctionality[] funcs = new AppFunctionality[1];
 		funcs[0] = new AppFunctionality();
