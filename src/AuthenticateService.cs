@@ -34,7 +34,7 @@ public class AuthenticateService : System.Web.Services.WebService
         if(FormsAuthentication.Authenticate(name, password))
         {
             Guid newGuid = Guid.NewGuid();
-            UserLoginInfo newUserLoginInfo = new UserLoginInfo(newGuid, Context.Request.UserHostAddress, User);
+            UserLoginInfo newUserLoginInfo = new UserLoginInfo(newGuid, Context.Request.UserHostAddress, new GenericPrincipal(new GenericIdentity(name), null));
             loginTokens.Add(newUserLoginInfo);
 
             return newGuid;
