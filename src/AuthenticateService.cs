@@ -108,12 +108,12 @@ public class LoginTokens : System.Collections.DictionaryBase
 {
     public void Add(UserLoginInfo newUserLoginInfo)
     {
-        Dictionary.Add(newUserLoginInfo.Token, newUserLoginInfo);
+        lock (InnerHashtable.SyncRoot) Dictionary.Add(newUserLoginInfo.Token, newUserLoginInfo);
     }
 
     public void Remove(Guid loginToken)
     {
-        Dictionary.Remove(loginToken);
+        lock (InnerHashtable.SyncRoot) Dictionary.Remove(loginToken);
     }
 
     public UserLoginInfo this[Guid loginToken]
